@@ -27,7 +27,7 @@ namespace LocalMusicEngine.Tests
         }
 
         // 256 bytes, ending in an ID3v1 tag where a title is given.
-        private string WriteMp3(string fileName, string title = null, string artist = "", string album = "", string year = "")
+        private void WriteMp3(string fileName, string title = null, string artist = "", string album = "", string year = "")
         {
             byte[] data = new byte[256];
             if (title != null)
@@ -41,9 +41,7 @@ namespace LocalMusicEngine.Tests
                     offset += lengths[i];
                 }
             }
-            string path = Path.Combine(folder, fileName);
-            File.WriteAllBytes(path, data);
-            return path;
+            File.WriteAllBytes(Path.Combine(folder, fileName), data);
         }
 
         // Runs the action on the newest open form once the modal loop that shows it is idle.
