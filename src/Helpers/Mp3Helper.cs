@@ -24,11 +24,12 @@ namespace LocalMusicEngine.Helpers
         /// </summary>
         public static ID3v1 ReadID3v1(string fileName)
         {
+            FileStream fs = null;
             try
             {
                 ID3v1 v1 = new ID3v1();
                 byte[] bmp = new byte[30];
-                FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
+                fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // Throws for files under 128 bytes, which the catch turns into null.
                 fs.Position = fs.Length - 128;
 
@@ -74,6 +75,10 @@ namespace LocalMusicEngine.Helpers
             }
             catch
             {
+                if (fs != null)
+                {
+                    fs.Close();
+                }
                 return null;
             }
         }

@@ -78,6 +78,7 @@ namespace LocalMusicEngine.Tests
             WriteMp3("03.mp3", "Hey Jude", "The Beatles", "Hey Jude", "1968");
             WriteMp3("04.mp3", "Other", "Someone", "Else", "1965");
             WriteMp3("beatles.mp3");
+            File.WriteAllBytes(Path.Combine(folder, "short.mp3"), new byte[3]);
 
             int resultCount;
             SongInfo[] songs = Search("beatles 1965", 0, 20, out resultCount);
@@ -89,6 +90,8 @@ namespace LocalMusicEngine.Tests
             Assert.Equal(2, Search("BEATLES", 0, 2, out resultCount).Length);
             Assert.Equal(3, resultCount);
             Assert.Single(Search("BEATLES", 2, 2, out resultCount));
+            // A file too short for a tag is closed again: it can be written.
+            File.OpenWrite(Path.Combine(folder, "short.mp3")).Close();
         }
 
         [Fact]
