@@ -14,7 +14,7 @@ namespace LocalMusicEngine.Helpers
             public string Comment = string.Empty;
             public int Track = 0;
 
-            public int Cenre = 0;
+            public int Genre = 0;
         }
 
         /// <summary>
@@ -28,27 +28,27 @@ namespace LocalMusicEngine.Helpers
             try
             {
                 ID3v1 v1 = new ID3v1();
-                byte[] bmp = new byte[30];
+                byte[] buffer = new byte[30];
                 fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
                 // Throws for files under 128 bytes, which the catch turns into null.
                 fs.Position = fs.Length - 128;
 
-                fs.Read(bmp, 0, 3);
+                fs.Read(buffer, 0, 3);
                 // The read does not check the count returned; too few bytes simply fail this
                 // marker check.
-                if (System.Text.Encoding.Default.GetString(bmp, 0, 3) != "TAG")
+                if (System.Text.Encoding.Default.GetString(buffer, 0, 3) != "TAG")
                 {
                     fs.Close();
                     return null;
                 }
-                fs.Read(bmp, 0, 30);
-                v1.Title = System.Text.Encoding.Default.GetString(bmp, 0, 30).Replace("\0", "").Trim();
-                fs.Read(bmp, 0, 30);
-                v1.Artist = System.Text.Encoding.Default.GetString(bmp, 0, 30).Replace("\0", "").Trim();
-                fs.Read(bmp, 0, 30);
-                v1.Album = System.Text.Encoding.Default.GetString(bmp, 0, 30).Replace("\0", "").Trim();
-                fs.Read(bmp, 0, 4);
-                v1.Year = System.Text.Encoding.Default.GetString(bmp, 0, 4).Trim();
+                fs.Read(buffer, 0, 30);
+                v1.Title = System.Text.Encoding.Default.GetString(buffer, 0, 30).Replace("\0", "").Trim();
+                fs.Read(buffer, 0, 30);
+                v1.Artist = System.Text.Encoding.Default.GetString(buffer, 0, 30).Replace("\0", "").Trim();
+                fs.Read(buffer, 0, 30);
+                v1.Album = System.Text.Encoding.Default.GetString(buffer, 0, 30).Replace("\0", "").Trim();
+                fs.Read(buffer, 0, 4);
+                v1.Year = System.Text.Encoding.Default.GetString(buffer, 0, 4).Trim();
                 long posit = fs.Position;
                 // Byte 125 of the tag (length minus 3) being zero marks ID3v1.1, where the
                 // comment's last two bytes hold a zero and a track number.
@@ -59,17 +59,17 @@ namespace LocalMusicEngine.Helpers
                 {
                     // Only 29 bytes are read so the next ReadByte lands on the track byte at
                     // offset 126.
-                    fs.Read(bmp, 0, 29);
-                    v1.Comment = System.Text.Encoding.Default.GetString(bmp, 0, 29).Replace("\0", "").Trim();
+                    fs.Read(buffer, 0, 29);
+                    v1.Comment = System.Text.Encoding.Default.GetString(buffer, 0, 29).Replace("\0", "").Trim();
                     v1.Track = fs.ReadByte();
                 }
                 else
                 {
-                    fs.Read(bmp, 0, 30);
-                    v1.Comment = System.Text.Encoding.Default.GetString(bmp, 0, 30).Replace("\0", "").Trim();
+                    fs.Read(buffer, 0, 30);
+                    v1.Comment = System.Text.Encoding.Default.GetString(buffer, 0, 30).Replace("\0", "").Trim();
                 }
                 // Genre is the final byte; -1 would mean end of stream.
-                v1.Cenre = fs.ReadByte();
+                v1.Genre = fs.ReadByte();
                 fs.Close();
                 return v1;
             }
