@@ -85,11 +85,11 @@ namespace LocalMusicEngine
         }
 
         /// <summary>
-        /// Case-insensitive substring test; an empty str2 always matches.
+        /// Case-insensitive substring test; an empty keyword always matches.
         /// </summary>
-        private bool IsLike(string str1, string str2)
+        private bool IsLike(string text, string keyword)
         {
-            return str1.ToUpper().Contains(str2.ToUpper());
+            return text.ToUpper().Contains(keyword.ToUpper());
         }
 
         /// <summary>
@@ -120,10 +120,10 @@ namespace LocalMusicEngine
                 case SearchTypeEnum.ByFileName:
                     #region //记录音乐文件，可用Contains方法，若能同时匹配所有关健字，则记录该音乐
 
-                    // The pattern has no placeholder, so the search key never narrows the file
-                    // listing; every .mp3 under the folder is checked.
-                    FileInfo[] fi1 = dInfo.GetFiles(string.Format("*.mp3", key), SearchOption.AllDirectories);
-                    foreach (FileInfo fi in fi1)
+                    // The search key never narrows the file listing; every .mp3 under the folder is
+                    // checked.
+                    FileInfo[] mp3Files = dInfo.GetFiles("*.mp3", SearchOption.AllDirectories);
+                    foreach (FileInfo fi in mp3Files)
                     {
                         bool isFind = true;
                         foreach (string ky in keys)
@@ -143,8 +143,8 @@ namespace LocalMusicEngine
                 #region 按ID3
                 case SearchTypeEnum.ByID3:
                     #region //记录音乐文件，可用Contains方法，若能同时匹配所有关健字，则记录该音乐
-                    fi1 = dInfo.GetFiles(string.Format("*.mp3", key), SearchOption.AllDirectories);
-                    foreach (FileInfo fi in fi1)
+                    mp3Files = dInfo.GetFiles("*.mp3", SearchOption.AllDirectories);
+                    foreach (FileInfo fi in mp3Files)
                     {
                         // Files without a readable ID3v1 tag are skipped entirely in this mode.
                         Mp3Helper.ID3v1 id3 = Mp3Helper.ReadID3v1(fi.FullName);
@@ -201,7 +201,7 @@ namespace LocalMusicEngine
                     si.Album = id3.Album;
                 }
                 // Duration is not read from the file and is always zero.
-                si.Duration = new TimeSpan(0);
+                si.Duration = TimeSpan.Zero;
                 si.SongListenUrl = fi.FullName;
                 si.SongDownloadUrl = fi.FullName;
                 allInfos.Add(si);
